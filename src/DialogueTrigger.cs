@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DialogueTrigger : MonoBehaviour
+{
+    public string nextScene;
+}
