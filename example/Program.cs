@@ -1,4 +1,4 @@
-// The start: builds the scene, plays the commands and prints the screen as it changes.
+// The start: builds the scene and plays the commands given.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +32,7 @@ while (i < args.Length)
     {
         Console.WriteLine(e);
     }
-    // Plays until the screen has stood still for two seconds.
+    // Until the screen stands still for two seconds.
     for (int still = 0; still < 2 && player != null; still++)
     {
         Engine.Run(1);
@@ -62,7 +62,7 @@ public partial class Program
         ui.rollUI = Show("rollUI", false).AddComponent<TextMeshProUGUI>();
         ui.diceResult = Show("diceResult", false);
         ui.diceResult.AddComponent<TextMeshProUGUI>();
-        // As Unity's serializer, fills the [SerializeField] fields.
+        // As Unity's serializer does.
         foreach (var field in typeof(UIManager).GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
             var shown = Show(field.Name, field.Name == "fade");

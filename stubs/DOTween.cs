@@ -13,7 +13,7 @@ public class Tween
     public Tween SetDelay(float seconds) { delay = seconds; return this; }
     public Tween OnComplete(Action action) { onComplete = action; return this; }
 
-    // Reads its delay on the next frame, and its start value once that is over.
+    // Delay and start value are read on later frames.
     internal IEnumerator Play(Func<Action<float>> begin)
     {
         Action<float> apply = null;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the scripts call, and Engine.Run, the frame loop. No physics world.
+// Stand-in for the Unity engine: what the scripts call, and Engine.Run, the frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,12 +60,19 @@ public class MonoBehaviour : Component
     internal void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, null);
 }
 
-public class Rigidbody : Component
+public class Rigidbody : MonoBehaviour
 {
     public bool isKinematic;
     public Vector3 velocity, angularVelocity;
     public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
     public void AddTorque(Vector3 torque, ForceMode mode) => angularVelocity += torque;
+
+    void Update()
+    {
+        if (isKinematic) return;
+        transform.position += velocity * Time.deltaTime;
+        transform.eulerAngles += angularVelocity * (Time.deltaTime * 57.3f);
+    }
 }
 
 public struct Vector3
