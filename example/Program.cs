@@ -1,4 +1,3 @@
-// The start: builds the scene and plays the commands given.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,10 +52,11 @@ public partial class Program
         SceneManager.LoadScene("Chapter1");
         new GameObject("DialogueManager").AddComponent<DialogueManager>();
         new GameObject("DialogueTrigger").AddComponent<DialogueTrigger>().nextScene = "Chapter2";
-        var player = Show("Player", true, 0, 0.5f).AddComponent<PlayerManager>();
-        player.dice = Show("Dice", true, -2, 0.5f).AddComponent<Rigidbody>();
-        player.choiceNodes = new List<GameObject> { Place("Node0", 4, 0, 4), Place("Node1", -4, 0, 6) };
-        player.chapterEnd = Place("ChapterEnd", 0, 0, 12);
+        var player = Show("Player", true).AddComponent<PlayerManager>();
+        player.dice = Show("Dice", true, -2).AddComponent<Rigidbody>();
+        player.dice.isKinematic = true;
+        player.choiceNodes = new List<GameObject> { Place("Node0", 4, 1, 4), Place("Node1", -4, 1, 6) };
+        player.chapterEnd = Place("ChapterEnd", 0, 1, 12);
         player.fade = Show("chapterFade", false).AddComponent<Image>();
         var ui = new GameObject("Canvas").AddComponent<UIManager>();
         ui.rollUI = Show("rollUI", false).AddComponent<TextMeshProUGUI>();
@@ -75,9 +75,9 @@ public partial class Program
 
     static GameObject Place(string name, float x, float y, float z) => new GameObject(name) { transform = { position = new Vector3(x, y, z) } };
 
-    static GameObject Show(string name, bool active, float x = 0, float y = 0)
+    static GameObject Show(string name, bool active, float x = 0)
     {
-        var shown = Place(name, x, y, 0);
+        var shown = Place(name, x, 0, 0);
         shown.SetActive(active);
         screen.Add(shown);
         return shown;

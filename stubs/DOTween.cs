@@ -1,4 +1,4 @@
-// Stand-in for the DOTween library: linear tweens, run as coroutines of a hidden MonoBehaviour; a shake only waits.
+// Stand-in for the DOTween library: linear tweens, run as coroutines of a hidden MonoBehaviour.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -66,5 +66,9 @@ public static class ShortcutExtensions
     public static Tween DORotate(this Rigidbody body, Vector3 to, float duration) => To(() => body.transform.eulerAngles, v => body.transform.eulerAngles = v, to, duration);
     public static Tween DOFade(this Image image, float to, float duration) => To(() => image.color.a, a => image.color.a = a, to, duration);
 
-    public static Tween DOShakeRotation(this Transform t, float duration, float strength, int vibrato, float randomness, bool fadeOut) => Play(() => p => { }, duration);
+    public static Tween DOShakeRotation(this Transform t, float duration, float strength, int vibrato, float randomness, bool fadeOut) => Play(() =>
+    {
+        var from = t.eulerAngles;
+        return p => t.eulerAngles = p < 1 ? from + UnityEngine.Random.insideUnitSphere * strength : from;
+    }, duration);
 }

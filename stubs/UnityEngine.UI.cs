@@ -10,11 +10,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName)
-        {
-            Array.ForEach(Engine.scene.ToArray(), Object.Destroy);
-            Console.WriteLine($"Loaded scene {sceneName}");
-        }
+        public static void LoadScene(string sceneName) { Array.ForEach(Engine.scene.ToArray(), Object.Destroy); Console.WriteLine($"Loaded scene {sceneName}"); }
     }
 }
 

@@ -11,9 +11,10 @@ public class Object
 {
     public string name;
     internal bool destroyed;
+    public override string ToString() => name;
     public static bool operator ==(Object a, Object b) => a?.destroyed != false ? b?.destroyed != false : (object)a == b;
     public static bool operator !=(Object a, Object b) => !(a == b);
-    public static T FindObjectOfType<T>() => Engine.scene.SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+    public static T FindObjectOfType<T>() => Engine.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 
     public static void Destroy(Object o)
     {
@@ -57,7 +58,7 @@ public class MonoBehaviour : Component
 {
     internal bool started;
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
-    internal void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, null);
+    internal void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 }
 
 public class Rigidbody : MonoBehaviour
@@ -71,7 +72,7 @@ public class Rigidbody : MonoBehaviour
     {
         if (isKinematic) return;
         transform.position += velocity * Time.deltaTime;
-        transform.eulerAngles += angularVelocity * (Time.deltaTime * 57.3f);
+        transform.eulerAngles += angularVelocity * Time.deltaTime;
     }
 }
 

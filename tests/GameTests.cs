@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -7,7 +6,7 @@ using Xunit;
 // One class, as the engine's state is global.
 public class GameTests
 {
-    readonly StringWriter output = new();
+    readonly System.IO.StringWriter output = new();
     readonly PlayerManager player;
     readonly UIManager ui;
 
@@ -29,13 +28,13 @@ public class GameTests
         Engine.Run(2.5f);
         var dice = player.dice.transform;
         Assert.Equal(new Vector3(-35, 180, 180), dice.eulerAngles);
-        Assert.Equal(new Vector3(3, 0.5f, 0), dice.position);
+        Assert.Equal(new Vector3(3, 0, 0), dice.position);
         Assert.Equal("14", ui.diceResult.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
         Assert.False(DialogueManager.instance._rolling);
         Engine.Run(2);
         Assert.False(ui.rollUI.gameObject.activeSelf || ui.diceResult.activeSelf);
         Engine.Run(1.5f);
-        Assert.Equal(new Vector3(-2, 0.5f, 0), dice.position);
+        Assert.Equal(new Vector3(-2, 0, 0), dice.position);
         player.RollDice(5);
         Engine.Run(2.5f);
         Assert.Equal(Vector3.zero, dice.eulerAngles);
@@ -46,19 +45,19 @@ public class GameTests
     {
         Assert.Throws<ArgumentOutOfRangeException>(() => player.MovePlayerToNode(2));
         Engine.Run(1);
-        Assert.Equal(new Vector3(0, 0.5f, 0), player.transform.position);
+        Assert.Equal(Vector3.zero, player.transform.position);
         player.MovePlayerToNode(1);
         Engine.Run(1);
-        Assert.Equal(new Vector3(-4, 0.5f, 6), player.transform.position);
+        Assert.Equal(new Vector3(-4, 0, 6), player.transform.position);
         player.MoveToEnd();
         Engine.Run(4);
-        Assert.Equal(new Vector3(0, 0.5f, 12), player.transform.position);
+        Assert.Equal(new Vector3(0, 0, 12), player.transform.position);
         Assert.True(player.fade.color.a >= 1);
         Assert.Contains("Loaded scene Chapter2", output.ToString());
     }
 
     [Fact]
-    public void CreditsShowTheButtonsOnceRisen()
+    public void Credits()
     {
         ui.RollCredits();
         Engine.Run(6.5f);
