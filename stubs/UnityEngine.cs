@@ -14,7 +14,7 @@ public class Object
     public override string ToString() => name;
     public static bool operator ==(Object a, Object b) => a?.destroyed != false ? b?.destroyed != false : (object)a == b;
     public static bool operator !=(Object a, Object b) => !(a == b);
-    public static T FindObjectOfType<T>() => Engine.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+    public static T FindObjectOfType<T>() => Engine.Live().OfType<T>().FirstOrDefault();
 
     public static void Destroy(Object o)
     {
@@ -116,6 +116,7 @@ public static class Engine
     internal static readonly List<GameObject> scene = new();
     static readonly List<(MonoBehaviour owner, IEnumerator routine, float wake)> routines = new();
     static int frame;
+    internal static IEnumerable<Component> Live() => scene.ToArray().SelectMany(g => g.components.ToArray()).Where(c => c != null && c.gameObject.activeSelf);
 
     internal static void Resume(MonoBehaviour owner, IEnumerator routine)
     {
@@ -127,7 +128,7 @@ public static class Engine
         for (int end = frame + (int)MathF.Round(seconds * 60); frame < end;)
         {
             Time.time = ++frame / 60f;
-            foreach (var behaviour in scene.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).Where(b => b != null && b.gameObject.activeSelf))
+            foreach (var behaviour in Live().OfType<MonoBehaviour>())
             {
                 if (!behaviour.started) behaviour.Call("Start");
                 behaviour.started = true;
