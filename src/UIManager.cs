@@ -51,7 +51,7 @@ public class UIManager : MonoBehaviour
 
     public void ShowDiceResult(int result)
     {
-        diceResult.gameObject.SetActive(true);
+        diceResult.SetActive(true);
         diceResult.GetComponentInChildren<TextMeshProUGUI>().text = result.ToString();
 
     }

@@ -28,7 +28,6 @@ public class GameObject : Object
     public readonly Transform transform = new();
     internal readonly List<Component> components = new();
     public bool activeSelf = true;
-    public GameObject gameObject => this;
     public GameObject(string name) { this.name = name; transform.gameObject = this; Engine.scene.Add(this); }
     public void SetActive(bool value) => activeSelf = value;
     public T GetComponentInChildren<T>() => components.OfType<T>().FirstOrDefault();
