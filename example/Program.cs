@@ -35,9 +35,10 @@ while (i < args.Length)
     for (int still = 0; still < 2 && player != null; still++)
     {
         Engine.Run(1);
-        if (Screen() != shown)
+        string now = Screen();
+        if (now != shown)
         {
-            Console.WriteLine($"{Time.time:0}s {shown = Screen()}");
+            Console.WriteLine($"{Time.time:0}s {shown = now}");
             still = -1;
         }
     }
